@@ -58,6 +58,31 @@ namespace DTKANPRLib
         [PreserveSig()]
         void VideoStopped();
     }
+    
+    /// <summary>
+    /// Coclass interface of VideoCaptureClass: its methods and its events under one name.
+    /// </summary>
+    [ComImport()]
+    [CoClass(typeof(VideoCaptureClass))]
+    [Guid("1D8ED214-92A2-4238-9601-1E976E4727EE")]
+    public interface VideoCapture : IVideoCapture, _IVideoCaptureEvents_Event
+    {
+    }
+    
+    /// <summary>
+    /// Managed events of _IVideoCaptureEvents; the runtime hands adding and removing a handler to
+    /// the event provider named here.
+    /// </summary>
+    [ComVisible(false)]
+    [ComEventInterface(typeof(_IVideoCaptureEvents), typeof(_IVideoCaptureEvents_EventProvider))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface _IVideoCaptureEvents_Event
+    {
+        
+        event _IVideoCaptureEvents_FrameReceivedEventHandler FrameReceived;
+        event _IVideoCaptureEvents_VideoStartedEventHandler VideoStarted;
+        event _IVideoCaptureEvents_VideoStoppedEventHandler VideoStopped;
+    }
 }
 
 #pragma warning restore 1591

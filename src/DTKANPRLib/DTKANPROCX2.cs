@@ -51,6 +51,12 @@ namespace DTKANPRLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(14)]
         public virtual extern void ShowVideoCodecProperties();
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IVideoCaptureEvents_FrameReceivedEventHandler FrameReceived;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IVideoCaptureEvents_VideoStartedEventHandler VideoStarted;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IVideoCaptureEvents_VideoStoppedEventHandler VideoStopped;
     }
     
     /// <summary>
@@ -130,6 +136,12 @@ namespace DTKANPRLib
     {
         CT_Analog,
         CT_IPCamera,
+    }
+    
+    public enum ConfidenceLevelEnum
+    {
+        CL_Good,
+        CL_Excellent,
     }
 }
 
