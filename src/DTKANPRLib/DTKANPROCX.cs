@@ -12,7 +12,7 @@ namespace DTKANPRLib
     /// declared here.
     /// </summary>
     [ComImport()]
-    [TypeLibType(((short)(4288)))]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     [Guid("1D8ED214-92A2-4238-9601-1E976E4727EE")]
     public interface IVideoCapture
     {
@@ -40,7 +40,7 @@ namespace DTKANPRLib
     /// </summary>
     [ComImport()]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(((short)(4096)))]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [Guid("DC826BE0-E835-41DA-BB82-F3ABBAADC5E6")]
     public interface _IVideoCaptureEvents
     {

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace DVRClientKitModule
 {
-	[ComImport, TypeLibType((short)0x1040), Guid("38270092-6C8A-402E-A762-D048770B1DBD")]
+	[ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("38270092-6C8A-402E-A762-D048770B1DBD")]
 	[ComVisible(true)]
 	public interface ICkExternalEventSourceUiRowFormats
 	{
