@@ -14,12 +14,10 @@ namespace DTKANPRLib
 		IConnectionPoint m_ConnectionPoint ; 
 		void Init()
 		{
-			IConnectionPoint tmp; 
 			Guid g = new Guid("{dc826be0-e835-41da-bb82-f3abbaadc5e6}"); 
 			// Looks up the component's connection point for this event interface by its interface
 			// GUID; all three events share this one connection point.
-			m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp); 
-			m_ConnectionPoint = (IConnectionPoint) tmp ; 
+			m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint); 
 			m_aEventSinkHelpers = new ArrayList();
 
 		}
@@ -36,11 +34,9 @@ namespace DTKANPRLib
 					if (m_ConnectionPoint == null) 
 						Init(); 
 					_IVideoCaptureEvents_SinkHelper sinkHelper = new _IVideoCaptureEvents_SinkHelper(); 
-					int cookie = 0; 
 					// Each handler gets its own sink object and its own Advise cookie, so
 					// subscribing the same delegate twice creates two separate connections.
-					m_ConnectionPoint.Advise(sinkHelper, out cookie ); 
-					sinkHelper.m_dwCookie = cookie; 
+					m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie); 
 					sinkHelper.m_FrameReceivedDelegate = value;
 					m_aEventSinkHelpers.Add(sinkHelper); 
 				} finally { 
@@ -91,9 +87,7 @@ namespace DTKANPRLib
 					if(m_ConnectionPoint==null) 
 						Init(); 
 					_IVideoCaptureEvents_SinkHelper sinkHelper = new _IVideoCaptureEvents_SinkHelper(); 
-					int cookie = 0; 
-					m_ConnectionPoint.Advise(sinkHelper, out cookie ); 
-					sinkHelper.m_dwCookie = cookie; 
+					m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie); 
 					sinkHelper.m_VideoStartedDelegate = value;
 					m_aEventSinkHelpers.Add(sinkHelper); 
 				} finally { 
@@ -140,9 +134,7 @@ namespace DTKANPRLib
 					if(m_ConnectionPoint==null) 
 						Init(); 
 					_IVideoCaptureEvents_SinkHelper sinkHelper = new _IVideoCaptureEvents_SinkHelper(); 
-					int cookie = 0; 
-					m_ConnectionPoint.Advise(sinkHelper, out cookie ); 
-					sinkHelper.m_dwCookie = cookie; 
+					m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie); 
 					sinkHelper.m_VideoStoppedDelegate = value;
 					m_aEventSinkHelpers.Add(sinkHelper); 
 				} finally { 
