@@ -87,11 +87,11 @@ namespace DTKANPRLib
         /// With no handler attached the event is dropped, so frames delivered before subscribing
         /// are lost.
         /// </summary>
-        public void FrameReceived(int param0)
+        public void FrameReceived(int hBitmap)
         {
             if ((m_FrameReceivedDelegate != null))
             {
-                m_FrameReceivedDelegate(param0);
+                m_FrameReceivedDelegate(hBitmap);
                 return;
             }
         }
